@@ -1,0 +1,10 @@
+namespace ContactPoint.Common.Contacts {
+    public enum Gender {
+        /// <summary>
+        /// Unknown is the first member, so it is the default value of an unset field.
+        /// </summary>
+        Unknown,
+        Male,
+        Female
+    }
+}
