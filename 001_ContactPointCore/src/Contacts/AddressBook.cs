@@ -193,6 +193,14 @@ namespace ContactPoint.Core.Contacts
         }
         public abstract bool ReadOnly { get; }
 
+        internal void MapKey(Guid contactId, string key)
+        {
+            lock (KeysMappings)
+            {
+                KeysMappings[contactId] = key;
+            }
+        }
+
 		public abstract IEnumerable<IContactInfo> GetContacts();
 
 		#endregion

@@ -36,6 +36,23 @@ namespace ContactPoint.Core.Contacts
             Id = id;
         }
 
+        public bool ReadOnly
+        {
+            get { return _instance == null || _instance.ReadOnly; }
+        }
+
+        /// <summary>
+        /// Lets the book write the contact with this Id under its key.
+        /// </summary>
+        public void MapKey(Guid contactId, string key)
+        {
+            var addressBook = _instance as AddressBook;
+            if (addressBook != null)
+            {
+                addressBook.MapKey(contactId, key);
+            }
+        }
+
         public void SetInstance(IAddressBook instance)
         {
             _instance = instance;
@@ -88,6 +105,7 @@ namespace ContactPoint.Core.Contacts
                         VirtualContact contact = new VirtualContact();
                         contact.LinkedAddressBooks.Add(this);
                         contact.UpdateFromInfo(updatedContact);
+                        MapKey(contact.Id, updatedContact.Key);
                         _contactsManager.AddContact(contact);
                         _contactsMappings.Add(updatedContact.Key, contact);
                         args.Added.Add(contact);

@@ -102,6 +102,14 @@ namespace ContactPoint.Core.Contacts
             }
         }
 
+        internal AddressBookWrapper FindWritableAddressBook()
+        {
+            lock (_addressBooks)
+            {
+                return _addressBooks.FirstOrDefault(x => !x.ReadOnly);
+            }
+        }
+
         internal void RegisterAddressBook(Guid id, IAddressBook addressBook)
         {
             // Registering an existing id only swaps the instance; the reload waits for the next
@@ -147,6 +155,7 @@ namespace ContactPoint.Core.Contacts
             try
             {
                 ContactsChangedEventArgs args = addressBook.UpdateContacts();
+                _tags = Contacts.SelectMany(x => x.Tags).Distinct().ToList();
                 // Removed contacts are cleared before the event fires, so listeners never see
                 // removals.
                 args.Removed.Clear();

@@ -1,0 +1,15 @@
+using System;
+using ContactPoint.Common.PluginManager;
+
+namespace ContactPoint.Core.PluginManager
+{
+    public class PluginInformation : IPluginInformation
+    {
+        public Guid ID { get; private set; }
+
+        public PluginInformation(Guid id)
+        {
+            ID = id;
+        }
+    }
+}

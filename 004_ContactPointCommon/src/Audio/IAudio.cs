@@ -1,0 +1,6 @@
+namespace ContactPoint.Common.Audio
+{
+    public interface IAudio
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace ContactPoint.Common
+{
+    public interface ICallManager
+    {
+        event Action<ICall> OnIncomingCall;
+        void MakeCall(string number);
+    }
+}

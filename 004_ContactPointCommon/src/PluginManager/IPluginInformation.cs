@@ -1,0 +1,9 @@
+using System;
+
+namespace ContactPoint.Common.PluginManager
+{
+    public interface IPluginInformation
+    {
+        Guid ID { get; }
+    }
+}
