@@ -42,10 +42,14 @@ namespace ContactPoint.Core
             var contactsManager = new Contacts.ContactsManager(this);
             ContactsManager = contactsManager;
             contactsManager.RegisterAddressBook(XmlAddressBookId, new XmlAddressBook(Path.Combine(dataFolder, "contacts.xml")));
+
+            PluginManager = new PluginManager.PluginManager(this);
+            PluginManager.Start();
         }
 
         public void Shutdown()
         {
+            PluginManager.Stop();
             SettingsManagerInternal.Save();
         }
     }

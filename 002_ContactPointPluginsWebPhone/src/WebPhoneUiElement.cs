@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ContactPoint.Common.ContactManager;
 using ContactPoint.Core.PluginManager;
 using ContactPoint.Plugins.WebPhone.Properties;
 

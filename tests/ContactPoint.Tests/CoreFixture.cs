@@ -69,6 +69,7 @@ namespace ContactPoint.Tests
 
         public void Dispose()
         {
+            Core.Shutdown();
             Directory.Delete(Folder, true);
         }
     }

@@ -7,6 +7,8 @@ namespace ContactPoint.Core.PluginManager
     {
         public Guid ID { get; private set; }
 
+        public IPlugin Instance { get; internal set; }
+
         public PluginInformation(Guid id)
         {
             ID = id;

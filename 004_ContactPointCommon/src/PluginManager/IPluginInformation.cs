@@ -5,5 +5,6 @@ namespace ContactPoint.Common.PluginManager
     public interface IPluginInformation
     {
         Guid ID { get; }
+        IPlugin Instance { get; }
     }
 }

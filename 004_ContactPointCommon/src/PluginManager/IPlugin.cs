@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace ContactPoint.Common.PluginManager
+{
+    public interface IPlugin
+    {
+        IEnumerable<IPluginUIElement> UIElements { get; }
+        void Stop();
+    }
+}
