@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using System.Windows.Forms.Integration;
+using ContactPoint.BaseDesign.Wpf.Contacts;
 using ContactPoint.Common;
 using ContactPoint.Common.PluginManager;
 
@@ -8,7 +11,7 @@ namespace ContactPoint
 {
     /// <summary>
     /// The main window: the loaded plug-ins' UI elements in its menu, its tool bar and the context
-    /// menu of its notify icon.
+    /// menu of its notify icon; the tool bar's Contacts item opens the contact screens.
     /// </summary>
     class MainForm : Form
     {
@@ -20,6 +23,18 @@ namespace ContactPoint
             var menu = new MenuStrip();
             var toolBar = new ToolStrip();
             var notifyMenu = new ContextMenuStrip();
+            toolBar.Items.Add(new ToolStripButton("Contacts", null, (sender, args) =>
+                {
+                    try
+                    {
+                        ShowContacts(core);
+                    }
+                    catch (FileNotFoundException e)
+                    {
+                        // The contact screens are WPF, which Mono lacks.
+                        MessageBox.Show(this, e.Message, Text);
+                    }
+                }));
             foreach (IPluginInformation plugin in core.PluginManager.Plugins)
             {
                 foreach (IPluginUIElement element in plugin.Instance.UIElements)
@@ -43,6 +58,14 @@ namespace ContactPoint
             MainMenuStrip = menu;
             _notifyIcon = new NotifyIcon {Icon = SystemIcons.Application, Text = Text, ContextMenuStrip = notifyMenu, Visible = true};
             FormClosed += (sender, args) => _notifyIcon.Dispose();
+        }
+
+        private static void ShowContacts(ICore core)
+        {
+            var window = new ContactsManagerView {DataContext = new ContactsManagerViewModel(core)};
+            // Lets the window's text boxes take keys under the WinForms message loop.
+            ElementHost.EnableModelessKeyboardInterop(window);
+            window.Show();
         }
 
         private static ToolStripMenuItem CreateItem(IPluginUIElement element)
