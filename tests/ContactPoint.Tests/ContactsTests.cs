@@ -96,9 +96,13 @@ namespace ContactPoint.Tests
                     editor.Commit();
                 }
 
-                Assert.True(CoreFixture.WaitUntil(() => File.ReadAllText(fixture.ContactsFile).Contains("<company>Acme</company>")));
-                fixture.Reload();
-                Assert.Equal("Acme", contact.Company);
+                // The file is read through the book, under its lock: Mono refuses a write while the
+                // file is open elsewhere, and the failed write would wait for the next one.
+                Assert.True(CoreFixture.WaitUntil(() =>
+                {
+                    fixture.Reload();
+                    return contact.Company == "Acme";
+                }));
                 Assert.Equal(new[] {"work", "vip"}, contact.Tags);
                 Assert.Single(fixture.Core.ContactsManager.Contacts);
             }
@@ -122,9 +126,11 @@ namespace ContactPoint.Tests
                     editor.Commit();
                 }
 
-                Assert.True(CoreFixture.WaitUntil(() => File.Exists(fixture.ContactsFile) &&
-                                                        File.ReadAllText(fixture.ContactsFile).Contains("Anna")));
-                fixture.Reload();
+                Assert.True(CoreFixture.WaitUntil(() =>
+                {
+                    fixture.Reload();
+                    return manager.FindContactByPhone("300") != null;
+                }));
                 Assert.Equal("Anna", manager.FindContactByPhone("300").FirstName);
                 Assert.Equal(new[] {"family"}, manager.Tags);
             }
