@@ -109,6 +109,61 @@ namespace ContactPoint.Tests
         }
 
         [Fact]
+        public void AContactGoneFromTheFileIsRemovedOnceAndRelinkedWhenItComesBack()
+        {
+            using (var fixture = new CoreFixture())
+            {
+                IContact contact = LoadIvanov(fixture);
+                IContactsManager manager = fixture.Core.ContactsManager;
+                var events = new List<IContactsChangedEventArgs>();
+                manager.ContactsChanged += events.Add;
+
+                fixture.WriteContacts("");
+                fixture.Reload();
+                fixture.Reload();
+                Assert.Same(contact, events.SelectMany(x => x.Removed).Single());
+                Assert.Empty(manager.Contacts);
+                Assert.Null(manager.FindContactByPhone("100"));
+
+                fixture.WriteContacts(Ivanov);
+                fixture.Reload();
+                IContact back = manager.Contacts.Single();
+                using (ISafeEditor<IContact> editor = manager.EditContact(back))
+                {
+                    editor.EditableObject.Company = "Acme";
+                    editor.Commit();
+                }
+                Assert.True(CoreFixture.WaitUntil(() =>
+                {
+                    fixture.Reload();
+                    return back.Company == "Acme";
+                }));
+                Assert.Single(manager.Contacts);
+            }
+        }
+
+        [Fact]
+        public void ABooksContactWithNullFieldsIsComparedOnReloadAndSkippedByPhoneLookups()
+        {
+            using (var fixture = new CoreFixture())
+            {
+                var book = new FailingOnceAddressBook();
+                var info = new ContactInfo {Key = "m1", FirstName = "Anna", MiddleName = null, DefaultPhoneNumber = null};
+                book.Contacts.Add(info);
+                ((ContactsManager)fixture.Core.ContactsManager).RegisterAddressBook(Guid.NewGuid(), book);
+                fixture.Reload();
+                var events = new List<IContactsChangedEventArgs>();
+                fixture.Core.ContactsManager.ContactsChanged += events.Add;
+
+                info.Note = "met at the fair";
+                fixture.Reload();
+
+                Assert.Equal("met at the fair", events.SelectMany(x => x.Changed).Single().Note);
+                Assert.Null(fixture.Core.ContactsManager.FindContactByPhone("999"));
+            }
+        }
+
+        [Fact]
         public void ACommittedNewContactIsWrittenAndLoadedOnTheNextReload()
         {
             using (var fixture = new CoreFixture())
@@ -157,6 +212,7 @@ namespace ContactPoint.Tests
         private class FailingOnceAddressBook : AddressBook
         {
             public readonly List<string> Written = new List<string>();
+            public readonly List<IContactInfo> Contacts = new List<IContactInfo>();
             private int _failures = 1;
 
             public int Pending
@@ -177,7 +233,7 @@ namespace ContactPoint.Tests
 
             public override IEnumerable<IContactInfo> GetContacts()
             {
-                return new IContactInfo[0];
+                return Contacts;
             }
 
             protected override void DoInsertOrUpdate(string key, IContactInfo contact)

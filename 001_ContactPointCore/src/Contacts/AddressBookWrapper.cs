@@ -112,13 +112,15 @@ namespace ContactPoint.Core.Contacts
                     }
                 }
             }
-            foreach (KeyValuePair<string, VirtualContact> pair in _contactsMappings)
+            foreach (KeyValuePair<string, VirtualContact> pair in _contactsMappings.ToList())
             {
                 if (!contactsIds.Contains(pair.Key))
                 {
-                    // The contact stays in the mapping and in the manager; only its link to this
-                    // book is dropped, so it is reported as removed again on every later reload.
+                    // The contact leaves the mapping and the manager, so it is reported as removed
+                    // once, and comes back as a new contact linked to this book if its key returns.
                     pair.Value.LinkedAddressBooks.Remove(this);
+                    _contactsMappings.Remove(pair.Key);
+                    _contactsManager.RemoveContact(pair.Value.Id);
                     args.Removed.Add(pair.Value);
                 }
             }

@@ -19,8 +19,15 @@ namespace ContactPoint.Core.Contacts
 
         public IEnumerable<IContact> Contacts
         {
-            // Returns a snapshot array so callers can enumerate while reloads add contacts.
-            get { return _contacts.Values.ToArray(); }
+            // Returns a snapshot array, taken under the lock, so callers can enumerate while reloads
+            // add or remove contacts.
+            get
+            {
+                lock (_contacts)
+                {
+                    return _contacts.Values.ToArray();
+                }
+            }
         }
         public IEnumerable<string> Tags
         {
@@ -75,9 +82,9 @@ namespace ContactPoint.Core.Contacts
             {
                 return null;
             }
-            // Matches the number exactly as given, against the default number or any listed
-            // number; the first match wins.
-            return Contacts.FirstOrDefault(c => c.DefaultPhoneNumber.Number == phone ||
+            // Matches the number exactly as given, against the default number, if any, or any
+            // listed number; the first match wins.
+            return Contacts.FirstOrDefault(c => c.DefaultPhoneNumber != null && c.DefaultPhoneNumber.Number == phone ||
                                                 c.PhoneNumbers.Count(x => x.Number == phone) > 0);
         }
 
@@ -156,9 +163,6 @@ namespace ContactPoint.Core.Contacts
             {
                 ContactsChangedEventArgs args = addressBook.UpdateContacts();
                 _tags = Contacts.SelectMany(x => x.Tags).Distinct().ToList();
-                // Removed contacts are cleared before the event fires, so listeners never see
-                // removals.
-                args.Removed.Clear();
                 if (ContactsChanged != null)
                 {
                     ContactsChanged.Invoke(args);

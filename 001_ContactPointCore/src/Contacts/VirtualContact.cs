@@ -60,27 +60,26 @@ namespace ContactPoint.Core.Contacts
 
         internal bool EqualsTo(IContactInfo contactInfo)
         {
-            // Text fields use instance Equals, so a null FirstName or any other null field on this
-            // contact throws NullReferenceException instead of returning false; a null on the
-            // other side only makes the pair unequal.
-            if (FirstName.Equals(contactInfo.FirstName) &&
-                MiddleName.Equals(contactInfo.MiddleName) &&
-                LastName.Equals(contactInfo.LastName) && 
-                Company.Equals(contactInfo.Company) &&
-                JobTitle.Equals(contactInfo.JobTitle) &&
-                Country.Equals(contactInfo.Country) &&
-                State.Equals(contactInfo.State) &&
-                City.Equals(contactInfo.City) &&
-                Street.Equals(contactInfo.Street) &&
-                PostalCode.Equals(contactInfo.PostalCode) &&
-                Note.Equals(contactInfo.Note))
+            // Text fields use the static string.Equals, so a null field on either side only makes
+            // the pair unequal, and two nulls are equal.
+            if (string.Equals(FirstName, contactInfo.FirstName) &&
+                string.Equals(MiddleName, contactInfo.MiddleName) &&
+                string.Equals(LastName, contactInfo.LastName) && 
+                string.Equals(Company, contactInfo.Company) &&
+                string.Equals(JobTitle, contactInfo.JobTitle) &&
+                string.Equals(Country, contactInfo.Country) &&
+                string.Equals(State, contactInfo.State) &&
+                string.Equals(City, contactInfo.City) &&
+                string.Equals(Street, contactInfo.Street) &&
+                string.Equals(PostalCode, contactInfo.PostalCode) &&
+                string.Equals(Note, contactInfo.Note))
             {
                 // && binds tighter than ||, so this reads: both defaults null, or both non-null
                 // with equal Comment and Number.
                 if(DefaultPhoneNumber == null && contactInfo.DefaultPhoneNumber == null ||
                     (DefaultPhoneNumber != null && contactInfo.DefaultPhoneNumber != null) &&
-                    DefaultPhoneNumber.Comment.Equals(contactInfo.DefaultPhoneNumber.Comment) &&
-                    DefaultPhoneNumber.Number.Equals(contactInfo.DefaultPhoneNumber.Number))
+                    string.Equals(DefaultPhoneNumber.Comment, contactInfo.DefaultPhoneNumber.Comment) &&
+                    string.Equals(DefaultPhoneNumber.Number, contactInfo.DefaultPhoneNumber.Number))
                 {
                     // Matching runs in both directions, so phones, e-mails and tags compare as
                     // sets: order and duplicate counts are ignored, and [A, A] equals [A]. Each
