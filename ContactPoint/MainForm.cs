@@ -62,7 +62,9 @@ namespace ContactPoint
 
         private static void ShowContacts(ICore core)
         {
-            var window = new ContactsManagerView {DataContext = new ContactsManagerViewModel(core)};
+            var viewModel = new ContactsManagerViewModel(core);
+            var window = new ContactsManagerView {DataContext = viewModel};
+            window.Closed += (sender, args) => viewModel.Dispose();
             // Lets the window's text boxes take keys under the WinForms message loop.
             ElementHost.EnableModelessKeyboardInterop(window);
             window.Show();

@@ -19,7 +19,7 @@ namespace ContactPoint.BaseDesign.Wpf.Contacts
         }
     }
 
-    public class ContactsManagerViewModel : ViewModel
+    public class ContactsManagerViewModel : ViewModel, System.IDisposable
     {
         private readonly ICore _core;
         /// <summary>
@@ -54,6 +54,14 @@ namespace ContactPoint.BaseDesign.Wpf.Contacts
             this.ReloadContacts();
         }
 
+        /// <summary>
+        /// Stops listening to the core's contacts, so a closed window's view model can be collected.
+        /// </summary>
+        public void Dispose()
+        {
+            _core.ContactsManager.ContactsChanged -= ContactsChanged;
+        }
+
         private void SearchControlPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "Text")
@@ -77,12 +85,13 @@ namespace ContactPoint.BaseDesign.Wpf.Contacts
             {
                 // Replaces the whole collection instead of editing it in place. Setting the
                 // dependency property makes bindings pick up the new list. The match is a
-                // case-insensitive substring test on names, company or any tag.
+                // case-insensitive substring test on names, company or any tag; a missing name or
+                // company matches nothing.
                 this.FilteredContacts = new ObservableCollection<ContactItemViewModel>((from x in _core.ContactsManager.Contacts
-                                                                                           where x.FirstName.IndexOf(this.SearchControl.Text, 0, System.StringComparison.CurrentCultureIgnoreCase) >= 0
-                                                                                                 || x.MiddleName.IndexOf(this.SearchControl.Text, 0, System.StringComparison.CurrentCultureIgnoreCase) >= 0
-                                                                                                 || x.LastName.IndexOf(this.SearchControl.Text, 0, System.StringComparison.CurrentCultureIgnoreCase) >= 0
-                                                                                                 || x.Company.IndexOf(this.SearchControl.Text, 0, System.StringComparison.CurrentCultureIgnoreCase) >= 0
+                                                                                           where (x.FirstName ?? string.Empty).IndexOf(this.SearchControl.Text, 0, System.StringComparison.CurrentCultureIgnoreCase) >= 0
+                                                                                                 || (x.MiddleName ?? string.Empty).IndexOf(this.SearchControl.Text, 0, System.StringComparison.CurrentCultureIgnoreCase) >= 0
+                                                                                                 || (x.LastName ?? string.Empty).IndexOf(this.SearchControl.Text, 0, System.StringComparison.CurrentCultureIgnoreCase) >= 0
+                                                                                                 || (x.Company ?? string.Empty).IndexOf(this.SearchControl.Text, 0, System.StringComparison.CurrentCultureIgnoreCase) >= 0
                                                                                                  || x.Tags.Any(t => t.IndexOf(this.SearchControl.Text, 0, System.StringComparison.CurrentCultureIgnoreCase) >= 0)
                                                                                            select new ContactItemViewModel(_core, x)).ToList());
             }
