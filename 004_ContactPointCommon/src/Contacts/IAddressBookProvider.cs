@@ -13,6 +13,6 @@ namespace ContactPoint.Common.Contacts {
         /// </summary>
         bool GetById(Guid id);
         bool GetByEmail(string email);
-        bool GetByPhone();
+        bool GetByPhone(string phone);
     }
 }
