@@ -9,7 +9,7 @@ partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     unsafe public static extern int pjsua_transport_create(pjsip_transport_type_e type, pjsua_transport_config* cfg, int* p_id);
 
-    [DllImport("api-ms-win-crt-runtime-l1-1-0.dll", EntryPoint = "_amsg_exit", CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
+    [DllImport("api-ms-win-crt-runtime-l1-1-0.dll", EntryPoint = "exit", CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
     public static extern void exit(int code);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -418,10 +418,10 @@ partial class Module1
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
     unsafe public static extern void* memcpy(void* _Destination, void* _Source, uint _Size);
 
-    [DllImport("api-ms-win-crt-stdio-l1-1-0.dll", EntryPoint = "malloc", CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
+    [DllImport("api-ms-win-crt-heap-l1-1-0.dll", EntryPoint = "malloc", CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
     unsafe public static extern void* malloc(uint _Size);
 
-    [DllImport("api-ms-win-crt-stdio-l1-1-0.dll", EntryPoint = "free", CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
+    [DllImport("api-ms-win-crt-heap-l1-1-0.dll", EntryPoint = "free", CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
     unsafe public static extern void free(void* _Memory);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
