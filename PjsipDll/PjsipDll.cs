@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-partial class Module1
+partial class PjsipDll
 {
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     unsafe public static extern int pj_strcmp2(pj_str_t* s1, sbyte* s2);
@@ -437,38 +437,39 @@ partial class Module1
     unsafe public static extern int pjsua_player_get_port(int id, pjmedia_port** p_port);
 
     /// <summary>
-    /// Moves the cursor go round-robin to the next active call slot and returns 1, or sets go to -1
-    /// and returns 0 when no slot is active. Call slots run from 0 to pjsua_call_get_max_count() -
-    /// 1.
+    /// Moves the cursor current_call round-robin to the next active call slot and returns 1, or
+    /// sets current_call to -1 and returns 0 when no slot is active. Call slots run from 0 to
+    /// pjsua_call_get_max_count() - 1.
     /// </summary>
     internal static int find_next_call()
     {
         int max = (int)pjsua_call_get_max_count();
 
-        // Slots after the current one are searched first. With max 4, go at 1 and slots 0 and 3
-        // active, this loop picks 3. When go is -1, this loop covers every slot from 0.
-        for (int i = go + 1; i < max; i++)
+        // Slots after the current one are searched first. With max 4, current_call at 1 and slots 0
+        // and 3 active, this loop picks 3. When current_call is -1, this loop covers every slot
+        // from 0.
+        for (int i = current_call + 1; i < max; i++)
         {
             if (pjsua_call_is_active(i) != 0)
             {
-                go = i;
+                current_call = i;
                 return 1;
             }
         }
 
-        // Wraps round to the low slots. With max 4, go at 2 and only slot 0 active, the first loop
-        // finds nothing and this one picks 0.
-        for (int i = 0; i < go; i++)
+        // Wraps round to the low slots. With max 4, current_call at 2 and only slot 0 active, the
+        // first loop finds nothing and this one picks 0.
+        for (int i = 0; i < current_call; i++)
         {
             if (pjsua_call_is_active(i) != 0)
             {
-                go = i;
+                current_call = i;
                 return 1;
             }
         }
 
         // Setting -1 makes the next search start at slot 0.
-        go = -1;
+        current_call = -1;
         return 0;
     }
 
