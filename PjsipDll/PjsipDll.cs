@@ -48,8 +48,7 @@ partial class PjsipDll
     /// Returns null when _SubStr does not occur in _Str, otherwise a pointer into _Str itself.
     /// </summary>
     unsafe internal static sbyte* strstr(sbyte* _Str, sbyte* _SubStr) {
-        sbyte* found = crt_strstr(_Str, _SubStr);
-        return found;
+        return crt_strstr(_Str, _SubStr);
     }
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -196,8 +195,7 @@ partial class PjsipDll
     /// </summary>
     internal static int dll_isThreadRegistered()
     {
-        int registered = pj_thread_is_registered();
-        return registered;
+        return pj_thread_is_registered();
     }
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -334,8 +332,7 @@ partial class PjsipDll
     /// </summary>
     internal static unsafe sbyte* pj_strbuf(pj_str_t* str)
     {
-        sbyte* buffer = *(sbyte**)str;
-        return buffer;
+        return *(sbyte**)str;
     }
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -369,8 +366,7 @@ partial class PjsipDll
     /// </summary>
     internal static unsafe void* pj_memcpy(void* dst, void* src, uint size)
     {
-        void* result = memcpy(dst, src, size);
-        return result;
+        return memcpy(dst, src, size);
     }
 
     [DllImport("api-ms-win-crt-string-l1-1-0.dll", EntryPoint = "strlen", CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
@@ -518,8 +514,7 @@ partial class PjsipDll
     /// </summary>
     internal static int dll_removeBuddy(int buddyId)
     {
-        int status = pjsua_buddy_del(buddyId);
-        return status;
+        return pjsua_buddy_del(buddyId);
     }
 
     /// <summary>

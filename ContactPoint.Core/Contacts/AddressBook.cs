@@ -161,9 +161,7 @@ namespace ContactPoint.Core.Contacts
             {
                 foreach(ContactPendingOperation operation in PendingOperations)
                 {
-                    // Copies the loop variable so each task captures its own operation.
-                    ContactPendingOperation pendingOperation = operation;
-                    Task.Factory.StartNew(() => pendingOperation.Execute(this),
+                    Task.Factory.StartNew(() => operation.Execute(this),
                         TaskCreationOptions.PreferFairness);
                 }
                 PendingOperations.Clear();

@@ -197,10 +197,8 @@ namespace ContactPoint.Core.Contacts
                         }
                         if (!_addressBooksUpdatesInProgress.ContainsKey(addressBook.Id))
                         {
-                            // Copies the loop variable so each task reloads its own book.
-                            AddressBookWrapper book = addressBook;
                             _addressBooksUpdatesInProgress.Add(addressBook.Id,
-                                Task.Factory.StartNew(() => DoReloadContacts(book),
+                                Task.Factory.StartNew(() => DoReloadContacts(addressBook),
                                                         TaskCreationOptions.PreferFairness));
                         }
                     }
