@@ -370,7 +370,7 @@ partial class PjsipDll
     }
 
     [DllImport("api-ms-win-crt-string-l1-1-0.dll", EntryPoint = "strlen", CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
-    unsafe public static extern uint strlen(sbyte* a);
+    unsafe public static extern uint strlen(sbyte* _Str);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public static extern int pj_log_get_level();

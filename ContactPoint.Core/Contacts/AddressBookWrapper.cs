@@ -81,13 +81,13 @@ namespace ContactPoint.Core.Contacts
                 return args;
             }
             // Keys seen in this reload; any mapped key not in it is reported as removed.
-            List<string> contactsIds = new List<string>();
+            List<string> contactsKeys = new List<string>();
             foreach (var updatedContact in updatedContacts)
             {
                 // Entries with an empty key are ignored and never mapped.
                 if (!string.IsNullOrEmpty(updatedContact.Key))
                 {
-                    contactsIds.Add(updatedContact.Key);
+                    contactsKeys.Add(updatedContact.Key);
                     if (_contactsMappings.ContainsKey(updatedContact.Key))
                     {
                         if (!_contactsMappings[updatedContact.Key].EqualsTo(updatedContact))
@@ -114,7 +114,7 @@ namespace ContactPoint.Core.Contacts
             }
             foreach (KeyValuePair<string, VirtualContact> pair in _contactsMappings.ToList())
             {
-                if (!contactsIds.Contains(pair.Key))
+                if (!contactsKeys.Contains(pair.Key))
                 {
                     // The contact leaves the mapping and the manager, so it is reported as removed
                     // once, and comes back as a new contact linked to this book if its key returns.
